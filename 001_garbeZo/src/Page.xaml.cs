@@ -409,12 +409,12 @@ namespace garbeZo
 
         private void webview_SwipeRight(object sender, System.EventArgs e)
         {
-
+            next_Clicked(sender, e);
         }
 
         private void webview_SwipeLeft(object sender, System.EventArgs e)
         {
-
+            back_Clicked(sender, e);
         }
 
         private async void TapGestureRecognizer_Tapped_2(object sender, System.EventArgs e)

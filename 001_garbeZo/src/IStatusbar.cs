@@ -1,0 +1,8 @@
+namespace garbeZo
+{
+    public interface IStatusbar
+    {
+        void hideStatusbar();
+        void showStatusbar();
+    }
+}
