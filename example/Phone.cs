@@ -49,16 +49,13 @@ public static class Phone
         }
         foreach (var element in Visible(Current))
         {
-            if (element is Cell row)
+            if (element is Cell row && Text(row).Contains(what))
             {
-                if (Text(row).Contains(what))
-                {
-                    var list = (ListView)row.Parent;
-                    list.NotifyRowTapped(((ITemplatedItemsView<Cell>)list).TemplatedItems.IndexOf(row), row);
-                    return;
-                }
+                var list = (ListView)row.Parent;
+                list.NotifyRowTapped(((ITemplatedItemsView<Cell>)list).TemplatedItems.IndexOf(row), row);
+                return;
             }
-            else if (Text(element) == what || File(element) == what || element.StyleId == what)
+            if (Text(element) == what || File(element) == what || element.StyleId == what)
             {
                 if (element is IButtonController button)
                 {
