@@ -1,6 +1,8 @@
 using System;
+using System.Reflection;
 using garbeZo.database;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xunit;
 
 /// <summary>
@@ -17,6 +19,18 @@ public class RuleTests : AppTest
             + "<br><font color='Firebrick'><br>[باب]<br></font></br>نص <font color='red'><u>وجوب</u></font>"
             + "<small><sup><font color='#008000' >(</font><font color='red' >٣</font><font color='#008000' >)</font></sup></small><br>"
             + "<font><small>ـــــــــــــــــــــ<br><small><sup><font color='#008000' >(</font><font color='red' >٣</font><font color='#008000' >)</font></sup></small> حاشية</small>", text);
+        // On Windows the colours are hex codes and the symbols' tags are not marked up again.
+        OnWindows.Android = Device.PlatformServices;
+        Device.PlatformServices = DispatchProxy.Create<IPlatformServices, OnWindows>();
+        Assert.Equal("<font color='#008000'>قول</font> <font color='#0b4e95'>÷</font> ١٢", page.textofpage("<قول> ÷ 12"));
+    }
+
+    public class OnWindows : DispatchProxy
+    {
+        public static IPlatformServices Android;
+
+        protected override object Invoke(MethodInfo method, object[] args) =>
+            method.Name == "get_RuntimePlatform" ? Device.UWP : method.Invoke(Android, args);
     }
 
     [Fact]

@@ -151,19 +151,21 @@ namespace garbeZo
 
         public string textofpage(string text)
         {
+            // Digits become Arabic-Indic before any markup is added, so the hex colour codes below
+            // keep their digits.
+            text = Replace_no_ar(text);
             if (Device.OS == TargetPlatform.Windows)
             {
+                text = System.Text.RegularExpressions.Regex.Replace(text, @"<+(.*?)>", "<font color='#008000'>$1</font>");
+                text = System.Text.RegularExpressions.Regex.Replace(text, @"¢+(.*?)¢", "<font color='#6f4e37'>$1</font>");
                 // The brackets hold a character class, so "|" is matched as a literal pipe as well
                 // as the listed symbols.
                 text = System.Text.RegularExpressions.Regex.Replace(text, @"([÷|$|¤|@|&|¥|®])", "<font color='#0b4e95'>$1</font>");
-                text = System.Text.RegularExpressions.Regex.Replace(text, @"<+(.*?)>", "<font color='#008000'>$1</font>");
-                text = System.Text.RegularExpressions.Regex.Replace(text, @"¢+(.*?)¢", "<font color='#6f4e37'>$1</font>");
             }
             else
             {
-                // The angle-bracket pass runs before the symbol pass here but after it in the
-                // Windows branch; in that branch the <font> tags inserted for symbols are
-                // themselves matched by <+(.*?)>, so the order changes the output.
+                // In both branches the angle-bracket pass runs before the symbol pass, so the
+                // <font> tags inserted for symbols are not matched again by <+(.*?)>.
                 text = System.Text.RegularExpressions.Regex.Replace(text, @"<+(.*?)>", "<font color='darkgreen'>$1</font>");
                 text = System.Text.RegularExpressions.Regex.Replace(text, @"¢+(.*?)¢", "<font color='brown'>$1</font>");
                 // Inside the brackets "|" is a literal character, not alternation, so pipes in the
@@ -171,7 +173,6 @@ namespace garbeZo
                 text = System.Text.RegularExpressions.Regex.Replace(text, @"([÷|$|¤|@|&|¥|®|^])", "<font color='RoyalBlue'>$1</font>");
             }
 
-            text = Replace_no_ar(text);
             text = text.Replace("\r", "<br>");
             // The greedy [\s\S]* takes everything after the first run of ten underscores, so all
             // later text on the page, footnotes included, is set small under an Arabic tatweel
