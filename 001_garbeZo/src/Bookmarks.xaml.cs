@@ -27,9 +27,14 @@ public partial class Bookmarks : ContentPage
 
     async void listbookmarks_ItemSelected(System.Object sender, Xamarin.Forms.SelectedItemChangedEventArgs e)
     {
-        // SelectedItem is null when the selection is cleared, so this handler also fires then; the
-        // item is not deselected, so tapping the same bookmark again raises no new event.
+        // The selection is cleared so that tapping the same bookmark again raises a new event;
+        // clearing it fires this handler once more with a null item, which opens nothing.
         bookmarks newpage = (bookmarks)e.SelectedItem;
+        if (newpage == null)
+        {
+            return;
+        }
+        listbookmarks.SelectedItem = null;
 
         await Navigation.PushAsync(new Page(newpage._id, "", "hajj_book.db"));
 
