@@ -285,8 +285,6 @@ namespace garbeZo
 
         private async void share_Clicked(object sender, System.EventArgs e)
         {
-            string msg = "مشاركة";
-            IShare share = CrossShare.Current;
             ShareMessage msgshare = new ShareMessage();
             // The raw page text is used here rather than the rendered HTML; angle brackets and "¢"
             // markers are dropped, and a line break is placed after every full stop.
@@ -294,8 +292,8 @@ namespace garbeZo
                               replace_color(list[0].nass)
                               .Replace("<", "").Replace(">", "").Replace("¢", "")
                               .Replace(".", "." + System.Environment.NewLine);
-            msgshare.Title = msg;
-            await share.Share(msgshare, null);
+            msgshare.Title = "مشاركة";
+            await CrossShare.Current.Share(msgshare, null);
         }
 
         protected override async void OnDisappearing()

@@ -65,7 +65,6 @@ namespace garbeZo
 
         private async void list_search_ItemSelected(object sender, ItemTappedEventArgs e)
         {
-            int index_selected = e.ItemIndex;
             // The tapped item is looked up in the bound list to get its id, which opens the page
             // along with the search text.
             int selected_index= (list_search.ItemsSource as List<pageText>).IndexOf(e.Item as pageText);

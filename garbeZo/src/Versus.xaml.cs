@@ -68,7 +68,6 @@ namespace garbeZo
 
         protected async void itemlist_ItemSelected(object sender, ItemTappedEventArgs e)
         {
-            var itemIndex = e.ItemIndex;
             // Requires GetMainTitle to return a List<title>; any other source makes the cast null
             // and this line throw.
             int s = (itemlist.ItemsSource as List<title>).IndexOf(e.Item as title);

@@ -58,8 +58,7 @@ namespace garbeZo.Views
         {
             // The stored "last_page" value is used as-is; 4 is the page opened when no reading
             // position has been saved yet.
-            int last_page = Preferences.Get("last_page", 4);
-            await Navigation.PushAsync(new Page(last_page, "" , "hajj_book.db"));
+            await Navigation.PushAsync(new Page(Preferences.Get("last_page", 4), "" , "hajj_book.db"));
         }
         async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
