@@ -206,7 +206,7 @@ namespace garbeZo
             return text;
         }
 
-        private string replace_color(string symbol)
+        private string replace_symbols(string symbol)
         {
             // Each symbol stands for the honorific phrase that follows it, so shared text carries
             // the full phrase instead of the symbol.
@@ -289,7 +289,7 @@ namespace garbeZo
             // The raw page text is used here rather than the rendered HTML; angle brackets and "¢"
             // markers are dropped, and a line break is placed after every full stop.
             msgshare.Text = "كتاب الحج والعمرة " + page_no.Text + " :" + System.Environment.NewLine +
-                              replace_color(list[0].nass)
+                              replace_symbols(list[0].nass)
                               .Replace("<", "").Replace(">", "").Replace("¢", "")
                               .Replace(".", "." + System.Environment.NewLine);
             msgshare.Title = "مشاركة";
@@ -416,7 +416,7 @@ namespace garbeZo
             back_Clicked(sender, e);
         }
 
-        private async void TapGestureRecognizer_Tapped_2(object sender, System.EventArgs e)
+        private async void header_Tapped(object sender, System.EventArgs e)
         {
             // The database name is fixed here, while Title_Clicked passes the name given to this
             // page.

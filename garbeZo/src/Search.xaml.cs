@@ -63,7 +63,7 @@ namespace garbeZo
             return text;
         }
 
-        private async void list_search_ItemSelected(object sender, ItemTappedEventArgs e)
+        private async void list_search_ItemTapped(object sender, ItemTappedEventArgs e)
         {
             // The tapped item is looked up in the bound list to get its id, which opens the page
             // along with the search text.

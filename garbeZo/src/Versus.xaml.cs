@@ -66,7 +66,7 @@ namespace garbeZo
             itemlist.ItemsSource = tafseer_Db.GetMainTitle(lvl);
         }
 
-        protected async void itemlist_ItemSelected(object sender, ItemTappedEventArgs e)
+        protected async void itemlist_ItemTapped(object sender, ItemTappedEventArgs e)
         {
             // Requires GetMainTitle to return a List<title>; any other source makes the cast null
             // and this line throw.

@@ -54,7 +54,7 @@ namespace garbeZo.Views
         {
 			await Navigation.PushAsync(new Bookmarks());
 		}
-        async void OnImageNameTapped_bookmark(object sender, EventArgs e)
+        async void OnImageNameTapped_last_page(object sender, EventArgs e)
         {
             // The stored "last_page" value is used as-is; 4 is the page opened when no reading
             // position has been saved yet.
